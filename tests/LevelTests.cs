@@ -13,7 +13,7 @@ public class LevelTests : GameTest
         Assert.Null(ADManager.lastAd);
     }
 
-    static Collider Wheel(string name, string tag = "Untagged") => Make<BoxCollider>(name, tag);
+    static Collider Contact(string name, string tag = "Untagged") => Make<BoxCollider>(name, tag);
 
     [Fact]
     public void FourWheelsInTheLotCompleteTheLevelOnce()
@@ -23,18 +23,18 @@ public class LevelTests : GameTest
         Engine.Step();
         var lot = Object.FindObjectOfType<ParkingLot>();
         var complete = GameObject.FindGameObjectWithTag("UI").transform.GetChild(0).gameObject;
-        lot.gameObject.SendMessage("OnTriggerEnter", Wheel("FL"));
-        lot.gameObject.SendMessage("OnTriggerEnter", Wheel("Body"));
+        lot.gameObject.SendMessage("OnTriggerEnter", Contact("FL"));
+        lot.gameObject.SendMessage("OnTriggerEnter", Contact("Body"));
         Engine.Step();
         Assert.Equal(0.25f, lot.progress.fillAmount);
         Assert.True(lot.FullImage.activeSelf);
-        lot.gameObject.SendMessage("OnTriggerExit", Wheel("FL"));
+        lot.gameObject.SendMessage("OnTriggerExit", Contact("FL"));
         Engine.Step();
         Assert.Equal(0, lot.progress.fillAmount);
         Assert.False(lot.FullImage.activeSelf);
 
         foreach (var name in new[] { "FL", "FR", "RR", "RL" })
-            lot.gameObject.SendMessage("OnTriggerEnter", Wheel(name));
+            lot.gameObject.SendMessage("OnTriggerEnter", Contact(name));
         Engine.Step();
         Assert.False(lot.controls.activeSelf);
         Assert.True(complete.activeSelf);
@@ -55,7 +55,7 @@ public class LevelTests : GameTest
         var trigger = gate.gameObject.AddComponent<BoxCollider>();
         CheckpointController.currentcheckpoint = 5;
         Engine.Step();
-        gate.gameObject.SendMessage("OnTriggerEnter", Wheel("Car", carTag));
+        gate.gameObject.SendMessage("OnTriggerEnter", Contact("Car", carTag));
         Assert.Equal(counted, CheckpointController.currentcheckpoint);
         Assert.Equal(counted == 0, trigger.enabled);
         Assert.Equal(counted == 0 ? "" : "1", level.CheckpointText.text);
@@ -78,7 +78,7 @@ public class LevelTests : GameTest
         shop.CarPos.transform.position = new Vector3(4, 0, 2);
         Engine.Step();
         Assert.False(shop.TireShop1.activeSelf);
-        shop.gameObject.SendMessage("OnTriggerEnter", Wheel("TireRain"));
+        shop.gameObject.SendMessage("OnTriggerEnter", Contact("TireRain"));
         Assert.False(shop.rain.activeSelf);
 
         shop.gameObject.SendMessage("OnCollisionEnter", new Collision(new GameObject("TirePoint")));
@@ -110,9 +110,9 @@ public class LevelTests : GameTest
         var control = Make<levecontrol>("Trigger");
         Engine.Step();
         Assert.False(things.activeSelf);
-        control.gameObject.SendMessage("OnTriggerEnter", Wheel("Wheel", "wheel"));
+        control.gameObject.SendMessage("OnTriggerEnter", Contact("Wheel", "wheel"));
         Assert.False(things.activeSelf);
-        control.gameObject.SendMessage("OnTriggerEnter", Wheel("Car", "body"));
+        control.gameObject.SendMessage("OnTriggerEnter", Contact("Car", "body"));
         Assert.True(things.activeSelf);
         Assert.True(startanim.enabled);
     }
