@@ -44,7 +44,7 @@ public class HoldToStart : MonoBehaviour
     }
 
    
-    IEnumerator fillip()
+    IEnumerator drainFill()
     {
         while (img.fillAmount > 0)
         {
@@ -61,7 +61,7 @@ public class HoldToStart : MonoBehaviour
         }
 
         LoadingScreen.SetActive(true);
-        gameObject.transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         ADManager.ShowBannerBottom_Right();
         ADManager.ShowBannerLarge_Left();
 
@@ -70,7 +70,7 @@ public class HoldToStart : MonoBehaviour
     
     public void Down()
     {
-        StartCoroutine(fillip());
+        StartCoroutine(drainFill());
     }
 
     public void UP()
