@@ -8,7 +8,7 @@ public class ParkingLot : MonoBehaviour {
     /// <summary>
     /// Share of the four wheels inside the lot: 0.25 per wheel named FL, FR, RR or RL.
     /// </summary>
-    float CFS;
+    float parkedShare;
     public bool stay;
     public bool exit;
 
@@ -31,15 +31,15 @@ public class ParkingLot : MonoBehaviour {
 
     void Update()
     {
-        progress.fillAmount = CFS;
+        progress.fillAmount = parkedShare;
         
 
        
-            if (CFS==0)
+            if (parkedShare==0)
             {
             FullImage.SetActive(false);
             }
-            else if (CFS > 0)
+            else if (parkedShare > 0)
             {
             FullImage.SetActive(true);
             }
@@ -58,7 +58,7 @@ public class ParkingLot : MonoBehaviour {
             TimeController.parktest = true;
 
             // Reset so the completion block does not repeat next frame.
-            CFS = 0;
+            parkedShare = 0;
             print("hello");
             admanager.GameplayAd();
         }
@@ -69,23 +69,23 @@ public class ParkingLot : MonoBehaviour {
 
         if (col.gameObject.name == "FL")
         {
-            CFS = CFS + 0.25f;
+            parkedShare = parkedShare + 0.25f;
 
         }
         if (col.gameObject.name == "FR")
         {
-            CFS = CFS + 0.25f;
+            parkedShare = parkedShare + 0.25f;
 
         }
         if (col.gameObject.name == "RR")
         {
-            CFS = CFS + 0.25f;
+            parkedShare = parkedShare + 0.25f;
 
 
         }
         if (col.gameObject.name == "RL")
         {
-            CFS = CFS + 0.25f;
+            parkedShare = parkedShare + 0.25f;
 
         }
     }
@@ -96,22 +96,22 @@ public class ParkingLot : MonoBehaviour {
     {
         if (col.gameObject.name == "FL")
         {
-            CFS = CFS - 0.25f;
+            parkedShare = parkedShare - 0.25f;
         }
         if (col.gameObject.name == "FR")
         {
-            CFS = CFS - 0.25f;
+            parkedShare = parkedShare - 0.25f;
 
         }
         if (col.gameObject.name == "RR")
         {
-            CFS = CFS - 0.25f;
+            parkedShare = parkedShare - 0.25f;
 
 
         }
         if (col.gameObject.name == "RL")
         {
-            CFS = CFS - 0.25f;
+            parkedShare = parkedShare - 0.25f;
         }
     }
 }
