@@ -42,11 +42,11 @@ public class TireShop : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter (Collision other){
 		if (other.gameObject.name =="TirePoint") {
-			gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (0, 0, 0);
+			gameObject.GetComponent<Rigidbody> ().velocity = Vector3.zero;
 			Controls.SetActive (false);
 			TireShop1.SetActive (true);
 			StartCoroutine (position ());
-			StartCoroutine (standa ());
+			StartCoroutine (enableAnimators ());
 			tirepoint.SetActive (false);
 			StartCoroutine (TireChange ());
 		}
@@ -76,10 +76,10 @@ public class TireShop : MonoBehaviour {
 		stand.GetComponent<Animator> ().SetBool ("TireChange", true);
 		TireShop1.SetActive (false);
 		Controls.SetActive (true);
-		StartCoroutine (Gpark ());
+		StartCoroutine (GoPark ());
 		StartCoroutine (raincontinue());
 	}
-	IEnumerator Gpark(){
+	IEnumerator GoPark(){
 		gopark.SetActive (true);
 		yield return new WaitForSeconds (3f); 
 		gopark.SetActive (false);
@@ -105,7 +105,7 @@ public class TireShop : MonoBehaviour {
 
 
 	}
-	IEnumerator standa(){
+	IEnumerator enableAnimators(){
 		yield return new WaitForSeconds (0f);
 		stand.GetComponent<Animator> ().enabled = true;
 		changer.GetComponent<Animator> ().enabled = true;
