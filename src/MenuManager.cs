@@ -80,7 +80,7 @@ public class MenuManager : MonoBehaviour {
     }
 
     void Update () {
-        if (CarsSelection.activeInHierarchy==true)
+        if (CarsSelection.activeInHierarchy)
         {
             // Hides Next on the last car and Previous on the first.
             if (CurrentActiveCarIndex >= Cars.Length - 1) {
